@@ -58,6 +58,7 @@ public class LevelSelection1 : MonoBehaviour {
 		PlayerPrefs.SetInt("racer",0);
 		
 		pageNo = 1;
+		setButtons();
 		levelNum = 1;
 		
 		// Hides the lock overlay on the first unlockLevelNum level tiles, e.g. 2 unlocked hides
@@ -94,6 +95,14 @@ public class LevelSelection1 : MonoBehaviour {
 				loading.transform.GetChild(0).animation.Play();		
 			StartCoroutine("waitandplay1");
 				
+		}
+		
+		if (Input.GetMouseButtonUp (0)) {
+			myRay = Camera.main.ScreenPointToRay (Input.mousePosition);
+			if (Physics.Raycast (myRay, out hit)) {
+				buttonUpFunction (hit);
+				buttonUpExtraFunction (hit);
+			}
 		}
 		
 	}
@@ -153,12 +162,13 @@ public class LevelSelection1 : MonoBehaviour {
 		if(mhit.collider.gameObject==leftButton.gameObject){
 			
 			pageNo=1;
-			
+			setButtons();
 		}
 		
 		if(mhit.collider.gameObject==rightButton.gameObject){
 			
 			pageNo=2;
+			setButtons();
 		}
 		
 		
@@ -249,7 +259,8 @@ public class LevelSelection1 : MonoBehaviour {
 	
 	
 	public void setButtons(){
-		
+		page1.SetActive(pageNo==1);
+		page2.SetActive(pageNo==2);
 	}
 	
 	IEnumerator levelcoroutine(){
@@ -297,6 +308,7 @@ public class LevelSelection1 : MonoBehaviour {
 			GameObject.Find("4").transform.GetChild(0).gameObject.SetActive(false);
 			
 		}
+		unlockLevelNum = PlayerPrefs.GetInt("UnlockedLevel");
 		unlocknow.SetActive (false);
 			
 	
