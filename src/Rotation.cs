@@ -293,6 +293,7 @@ public class Rotation : MonoBehaviour {
    				// Rotates all later GUI drawing around the wheel center by total degrees, so the
    				// wheel shows the current steer.
    				GUIUtility.RotateAroundPivot(total,new Vector2(stx+steeringRect.width/2,sty+steeringRect.height/2));  
+   				GUI.DrawTexture(steeringRect,texture_steering);
 				}
 			}
 		}
