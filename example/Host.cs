@@ -81,6 +81,7 @@ public class Host {
 		GameObject.scene.Clear ();
 		PlayerPrefs.DeleteAll ();
 		Application.loadedLevelName = null;
+		Input.mouseHeld = false;
 		levelScreen = null;
 		started = false;
 	}
