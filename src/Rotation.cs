@@ -170,8 +170,6 @@ public class Rotation : MonoBehaviour {
 						isMouseUp = false;
 					}
 					currentsteer = total/180f;
-	   				if(currentsteer <1)
-	   					  PlayerPrefs.SetFloat("steer",currentsteer);
 					
 					
 				}else if(total<0){
@@ -184,8 +182,6 @@ public class Rotation : MonoBehaviour {
 					}
 			
 					currentsteer = total/180f;
-	   				if(currentsteer >-1)
-	   					  PlayerPrefs.SetFloat("steer",currentsteer);
 					
 				  
 				 }

@@ -152,15 +152,15 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void DraggingTurnsTheWheelAndReleaseUnwindsItToZero () {
+	public void DraggingTurnsTheWheelAndReleaseZeroesSteerAndUnwindsIt () {
 		Race ("WindowsEditor", "mouse" + Wheel45, "mouse" + Wheel135, "mouse" + Wheel135);
 		Assert.Equal (-0.5, PlayerPrefs.GetFloat ("steer"), 4);
 		Assert.Equal (-90, GUI.drawnRotation, 3);
 		Play ("");
+		Assert.Equal (0, PlayerPrefs.GetFloat ("steer"));
 		Assert.InRange (GUI.drawnRotation, -89, -1);
 		Play ("", "", "", "");
 		Assert.Equal (0, GUI.drawnRotation);
-		Assert.Equal (0, PlayerPrefs.GetFloat ("steer"));
 	}
 
 	[Theory]
