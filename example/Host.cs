@@ -13,6 +13,8 @@ public class Host {
 	public static Camera raceCamera;
 	static GameObject marker;
 	static bool started;
+	// The fingers on the screen after the last frame, in the order they are listed.
+	static List<int> fingers = new List<int> ();
 
 	public static void Main (string[] args) {
 		string sceneName = "level";
@@ -82,6 +84,7 @@ public class Host {
 		PlayerPrefs.DeleteAll ();
 		Application.loadedLevelName = null;
 		Input.mouseHeld = false;
+		fingers.Clear ();
 		levelScreen = null;
 		started = false;
 	}
@@ -173,6 +176,7 @@ public class Host {
 		bool mouse = what == "mouse";
 		Vector3 mousePosition = mouse ? new Vector3 (Number (w[1]), Number (w[2]), 0) : Input.mousePosition;
 		List<Touch> touches = new List<Touch> ();
+		List<int> down = new List<int> (), lifted = new List<int> ();
 		MethodInfo click = null;
 		GameObject bike = null;
 		if (what == "key") {
@@ -180,8 +184,22 @@ public class Host {
 		} else if (what == "axis") {
 			axis = Number (w[1]);
 		} else if (what == "touch") {
-			for (int i = 1; i < w.Length; i += 3)
-				touches.Add (new Touch { phase = (TouchPhase)Enum.Parse (typeof (TouchPhase), w[i]), position = new Vector2 (Number (w[i + 1]), Number (w[i + 2])) });
+			// A finger keeps its number while it stays down; a new one takes the lowest free number.
+			int kept = 0;
+			for (int i = 1; i < w.Length; i += 3) {
+				TouchPhase phase = (TouchPhase)Enum.Parse (typeof (TouchPhase), w[i]);
+				int id = 0;
+				if (phase != TouchPhase.Began && kept < fingers.Count)
+					id = fingers[kept++];
+				else
+					while (fingers.Contains (id) || down.Contains (id) || lifted.Contains (id))
+						id++;
+				if (phase == TouchPhase.Ended || phase == TouchPhase.Canceled)
+					lifted.Add (id);
+				else
+					down.Add (id);
+				touches.Add (new Touch { phase = phase, position = new Vector2 (Number (w[i + 1]), Number (w[i + 2])), fingerId = id });
+			}
 		} else if (what == "click") {
 			click = typeof (LevelSelection1).GetMethod (w[1]);
 			if (click == null || levelScreen == null)
@@ -207,6 +225,7 @@ public class Host {
 		Input.mouseHeld = mouse;
 		Input.mousePosition = mousePosition;
 		Input.touches = touches.ToArray ();
+		fingers = down;
 		if (click != null)
 			click.Invoke (levelScreen, null);
 		if (bike != null)

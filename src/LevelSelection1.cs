@@ -309,6 +309,7 @@ public class LevelSelection1 : MonoBehaviour {
 			
 		}
 		unlockLevelNum = PlayerPrefs.GetInt("UnlockedLevel");
+		earning.text = "$ "+PlayerPrefs.GetInt("TotalEarning").ToString();
 		unlocknow.SetActive (false);
 			
 	

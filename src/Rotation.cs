@@ -95,7 +95,7 @@ public class Rotation : MonoBehaviour {
 				currentsteer = total/180f;
 				// Steer is written only while it stays inside -1 to 1, so keyboard input can't
 				// push it past full lock.
-				if(currentsteer<1)
+				if(currentsteer<1 && currentsteer>=-1)
 	   				 PlayerPrefs.SetFloat("steer",currentsteer);
 				
 			}
@@ -103,7 +103,7 @@ public class Rotation : MonoBehaviour {
 				isMouseUp = false;
 				total +=(Input.GetAxis("Horizontal")*8f);
 				currentsteer = total/180f;
-				if(currentsteer>-1)
+				if(currentsteer>-1 && currentsteer<=1)
 	   				 PlayerPrefs.SetFloat("steer",currentsteer);
 				}
 			if(Input.GetMouseButtonDown(0)){
@@ -131,9 +131,9 @@ public class Rotation : MonoBehaviour {
 							{
 								ray= hcamera.ScreenPointToRay(t.position);
 									OnDown(t.position);
-									// Remembers which touch index took the wheel, so only lifting
-									// that touch releases it.
-									steeringTouchPoint = i;
+									// Remembers which finger took the wheel, so only lifting
+									// that finger releases it.
+									steeringTouchPoint = t.fingerId;
 							}break;
 	            		case TouchPhase.Moved:
 							
@@ -144,11 +144,11 @@ public class Rotation : MonoBehaviour {
 							}
 							break;
 		            	case TouchPhase.Ended:
-									if(i == steeringTouchPoint)
+									if(t.fingerId == steeringTouchPoint)
 										OnUp();
 								break;
 	           		 	case TouchPhase.Canceled:
-	           		 		if(i == steeringTouchPoint)
+	           		 		if(t.fingerId == steeringTouchPoint)
 								OnUp();
 							break;
 	            		}
@@ -185,14 +185,14 @@ public class Rotation : MonoBehaviour {
 					
 				  
 				 }
-				if(isClockwise){
+				if(isClockwise && total>0){
 					total -= 14f;
 					if(total<0){
 						total=0;
 						isMouseUp = false;
 					}
 					prevtotal = total;
-				}else if(!isClockwise){
+				}else if(!isClockwise && total<0){
 					total += 14f;
 					if(total>0){
 						total=0;
@@ -234,13 +234,13 @@ public class Rotation : MonoBehaviour {
 			if((xangle1<0) && ( xangle2<0)){
 					total = total + Mathf.Abs(xangle2)-Mathf.Abs(xangle1);
 					currentsteer = total/180f;
-	   				if(currentsteer <1)
+	   				if(currentsteer <1 && currentsteer >=-1)
 	   					  PlayerPrefs.SetFloat("steer",currentsteer);
 				}
 			if((xangle1>0) && ( xangle2>0)){
 					total = total + Mathf.Abs(xangle1)-Mathf.Abs(xangle2);
 					currentsteer = total/180f;
-					if(currentsteer >-1)
+					if(currentsteer >-1 && currentsteer <=1)
 	   					  PlayerPrefs.SetFloat("steer",currentsteer);
 				}
 				if(total>=prevtotal){

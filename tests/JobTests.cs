@@ -98,6 +98,7 @@ public class JobTests {
 		Assert.True (screen.unlocknow.activeSelf);
 		Play ("click yes");
 		Assert.Equal (500, PlayerPrefs.GetInt ("TotalEarning"));
+		Assert.Equal ("$ 500", screen.earning.text);
 		Assert.Equal (level, PlayerPrefs.GetInt ("UnlockedLevel"));
 		Assert.False (Locked (screen, level));
 		Play ("mouse " + (190 + 300 * (level - 1)) + " 460", "", Next, "");
@@ -149,6 +150,9 @@ public class JobTests {
 		for (int i = 0; i < 27; i++)
 			Play ("axis 1");
 		Assert.Equal (176 / 180f, PlayerPrefs.GetFloat ("steer"), 4);
+		// Turning back from past full lock stores nothing until steer is inside -1 to 1 again.
+		Play ("axis 1", "axis 1", "axis -1");
+		Assert.Equal (176 / 180f, PlayerPrefs.GetFloat ("steer"), 4);
 	}
 
 	[Fact]
@@ -163,6 +167,14 @@ public class JobTests {
 		Assert.Equal (0, GUI.drawnRotation);
 	}
 
+	[Fact]
+	public void DraggingPastFullLockAndBackStoresNoSteerBeyondIt () {
+		// Round the wheel to the -270 stop, then an eighth turn back, to -225.
+		Race ("WindowsEditor", "mouse" + Wheel45, "mouse" + Wheel135, "mouse 116 54", "mouse 316 54", "mouse" + Wheel45, "mouse" + Wheel135, "mouse 116 54", "mouse 316 54", "mouse 216 54", "mouse 216 54");
+		Assert.Equal (-225, GUI.drawnRotation, 3);
+		Assert.Equal (-1, PlayerPrefs.GetFloat ("steer"), 4);
+	}
+
 	[Theory]
 	[InlineData ("Android", Wheel45, Wheel135, -0.5)]
 	[InlineData ("WindowsEditor", Wheel45, Wheel135, 0)]
@@ -170,6 +182,16 @@ public class JobTests {
 	public void TouchesTurnTheWheelOnPhonesInsideItsArea (string platform, string from, string to, double steer) {
 		Race (platform, "touch Began" + from, "touch Moved" + to, "touch Moved" + to);
 		Assert.Equal (steer, PlayerPrefs.GetFloat ("steer"), 4);
+	}
+
+	[Fact]
+	public void OnlyTheWheelsOwnFingerReleasesIt () {
+		// The wheel's finger comes second, then is first once the finger before it lifts.
+		Race ("Android", "touch Began 1000 100", "touch Moved 1000 100 Began" + Wheel45, "touch Ended 1000 100 Moved" + Wheel135, "touch Moved" + Wheel135);
+		Play ("touch Moved" + Wheel135 + " Began 1000 100 Began 1100 100", "touch Moved" + Wheel135 + " Ended 1000 100 Moved 1100 100");
+		Assert.Equal (-0.5, PlayerPrefs.GetFloat ("steer"), 4);
+		Play ("touch Ended" + Wheel135 + " Moved 1100 100");
+		Assert.Equal (0, PlayerPrefs.GetFloat ("steer"));
 	}
 
 	[Fact]

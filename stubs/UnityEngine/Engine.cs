@@ -74,6 +74,7 @@ namespace UnityEngine {
 	public struct Touch {
 		public TouchPhase phase;
 		public Vector2 position;
+		public int fingerId;
 	}
 
 	public enum TouchPhase { Began, Moved, Ended, Canceled }
