@@ -26,7 +26,7 @@ public class Rotation : MonoBehaviour {
 	float angle2,angle1;
 	float total,prevtotal;
 	bool isClockwise;
-	int Platform=0;
+	RuntimePlatform Platform;
 	RaycastHit hit;
 	RaycastHit hit2;
 	int steeringTouchPoint;
@@ -73,7 +73,7 @@ public class Rotation : MonoBehaviour {
 		// The touch area reaches 90 units past the drawn wheel on the left and top so a slightly
 		// off touch still grabs it.
 		steeringRect2 = new Rect(stx-Utils.getX(90), sty-Utils.getY(90), Utils.getX(400), Utils.getX(400));
-		Platform = (int)Application.platform;
+		Platform = Application.platform;
 	}
 	
 	// Update is called once per frame
@@ -85,8 +85,8 @@ public class Rotation : MonoBehaviour {
 			int c = Input.touchCount;
 	  	 ray= hcamera.ScreenPointToRay(Input.mousePosition);
 	  	
-			// Platform values 0 and 7 take the keyboard and mouse path; all others read touches.
-			if(Platform==0 || Platform==7){
+			// The editors take the keyboard and mouse path; all other platforms read touches.
+			if(Platform==RuntimePlatform.OSXEditor || Platform==RuntimePlatform.WindowsEditor){
 			if(Input.GetAxis("Horizontal")>0){
 				isMouseUp = false;
 				// Each keyboard frame adds up to 8 degrees of wheel turn; steer is total/180, so
