@@ -81,9 +81,6 @@ public class Rotation : MonoBehaviour {
 		if(PlayerPrefs.GetInt("pausemenu")==0){
 			
 		
-	        Ray ray;
-			int c = Input.touchCount;
-	  	 ray= hcamera.ScreenPointToRay(Input.mousePosition);
 	  	
 			// The editors take the keyboard and mouse path; all other platforms read touches.
 			if(Platform==RuntimePlatform.OSXEditor || Platform==RuntimePlatform.WindowsEditor){
@@ -118,7 +115,7 @@ public class Rotation : MonoBehaviour {
 			
 			}else{
 				// With no touches the wheel is released, and it then returns to center.
-				if(c==0 ){
+				if(Input.touchCount==0 ){
 					OnUp( );
 				}
 				for(int i = 0; i < Input.touchCount; i++) {
@@ -129,7 +126,6 @@ public class Rotation : MonoBehaviour {
 							
 							if(isInBounds (t.position))
 							{
-								ray= hcamera.ScreenPointToRay(t.position);
 									OnDown(t.position);
 									// Remembers which finger took the wheel, so only lifting
 									// that finger releases it.
