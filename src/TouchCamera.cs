@@ -64,7 +64,7 @@ public class TouchCamera : MonoBehaviour {
 	        // from 100 to 200 halves it.
 	        camera.orthographicSize *= oldTouchDistance / newTouchDistance;
 	
-	        transform.position -= transform.TransformDirection((Vector3)(newTouchPositions[0] + newTouchPositions[1] - screen) * camera.orthographicSize / screen.y);
+	        transform.position -= transform.TransformDirection((newTouchPositions[0] + newTouchPositions[1] - screen) * camera.orthographicSize / screen.y);
 	
 	        oldTouchPositions[0] = newTouchPositions[0];
 	        oldTouchPositions[1] = newTouchPositions[1];
