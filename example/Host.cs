@@ -1,4 +1,4 @@
-// The start: plays the engine's part for the scripts in src/. It builds one scene, attaches the real
+// The example: plays the engine's part for the scripts in src/. It builds one scene, attaches the real
 // scripts, runs Start, then one frame for each line of standard input, and prints what the scripts did.
 using System;
 using System.Collections.Generic;

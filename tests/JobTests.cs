@@ -1,4 +1,4 @@
-// The jobs of ../shared/jobs.md, run through the example's scenes and frame step. One class, so
+// What the scripts do, run through the example's scenes and frame step. One class, so
 // that the tests, which share the engine's static state, run one at a time.
 using System;
 using UnityEngine;

@@ -138,11 +138,8 @@ namespace UnityEngine {
 		public string text;
 	}
 
-	public class Renderer : Component {
+	public class SpriteRenderer : Component {
 		public bool enabled = true;
-	}
-
-	public class SpriteRenderer : Renderer {
 	}
 
 	public class Animation : Component {
