@@ -10,7 +10,7 @@ public class Rotation : MonoBehaviour {
 	bool flag;
 	bool isMouseUp;
 	Rect steeringRect;
-	Rect steeringRect2;
+	Rect touchRect;
 	public Texture2D touchRectTexture;
 	public Texture2D texture_steering;
 	float stx;
@@ -72,7 +72,7 @@ public class Rotation : MonoBehaviour {
 		steeringRect = new Rect(stx, sty, Utils.getX(220), Utils.getX(220));
 		// The touch area reaches 90 units past the drawn wheel on the left and top so a slightly
 		// off touch still grabs it.
-		steeringRect2 = new Rect(stx-Utils.getX(90), sty-Utils.getY(90), Utils.getX(400), Utils.getX(400));
+		touchRect = new Rect(stx-Utils.getX(90), sty-Utils.getY(90), Utils.getX(400), Utils.getX(400));
 		Platform = Application.platform;
 	}
 	
@@ -205,7 +205,7 @@ public class Rotation : MonoBehaviour {
 		    // Touch positions start at the bottom, GUI Rects at the top, so y is flipped before
 		    // the hit test.
 		    Vector2 screenPos = new Vector2(position.x, Screen.height-position.y);
-		    return steeringRect2.Contains(screenPos);
+		    return touchRect.Contains(screenPos);
 		}
 		 void OnDown(Vector2 touch ){
 			isMouseUp=false;
